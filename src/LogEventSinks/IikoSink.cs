@@ -30,13 +30,13 @@ namespace Plugin.LogEventSinks
             // A null format provider renders with the current culture.
             var message = logEvent.RenderMessage(_formatProvider);
 
-            // Only Error events pass the exception along; at other levels it is dropped and only
-            // the message is written.
-            if (logEvent.Level == LogEventLevel.Error && logEvent.Exception != null)
+            // Only Error and Fatal events pass the exception along; at other levels it is dropped
+            // and only the message is written.
+            if (logEvent.Level >= LogEventLevel.Error && logEvent.Exception != null)
             {
                 PluginContext.Log.Error(message, logEvent.Exception);
             }
-            else if (logEvent.Level == LogEventLevel.Error)
+            else if (logEvent.Level >= LogEventLevel.Error)
             {
                 PluginContext.Log.Error(message);
             }
@@ -46,8 +46,7 @@ namespace Plugin.LogEventSinks
             }
             else
             {
-                // Verbose, Debug, Warning and Fatal all land here, so Fatal is recorded as a
-                // warning rather than an error.
+                // Verbose, Debug and Warning all land here.
                 PluginContext.Log.Warn(message);
             }
         }

@@ -5,7 +5,7 @@ using System;
 namespace Plugin.Extensions
 {
     /// <summary>
-    /// Расширения для работы с leg-событиями.
+    /// Расширения для работы с log-событиями.
     /// </summary>
     public static class LoggerSinkConfigurationExtensions
     {

@@ -6,14 +6,14 @@ using System;
 namespace Plugin.LogEventSinks
 {
     /// <summary>
-    /// Leg-событие для записи в iiko BackLogs.
+    /// Log-событие для записи в iiko BackLogs.
     /// </summary>
     public class IikoSink : ILogEventSink
     {
         private readonly IFormatProvider _formatProvider;
 
         /// <summary>
-        /// Новый экземпляр leg-события iiko.
+        /// Новый экземпляр log-события iiko.
         /// </summary>
         /// <param name="formatProvider">Формат вывода.</param>
         public IikoSink(IFormatProvider formatProvider)

@@ -121,8 +121,7 @@ namespace Plugin
                 {
                     try
                     {
-                        var disposable = subscriptions.Pop();
-                        disposable.Dispose();
+                        subscriptions.Pop().Dispose();
                     }
                     catch (System.Runtime.InteropServices.InvalidComObjectException) { }
                     catch (Exception e) { PluginContext.Log.Error(e.Message, e); }
